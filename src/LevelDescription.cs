@@ -21,12 +21,14 @@ public class GestureDescription {
 	public string vectorPoints;
 	public string startPos;
 	
-	/// <summary>
-	/// Builds the start vector from the character codes of the first three characters of the start
-	/// string; a string shorter than three characters throws. The vector points string is not used.
-	/// </summary>
 	public static Gesture GestureFromStrings(string _vectorPoints, string _startPos) {
-		Gesture result = new Gesture(new Vector3(_startPos.ToCharArray()[0], _startPos.ToCharArray()[1], _startPos.ToCharArray()[2]));
+		string[] start = _startPos.Split(';');
+		Gesture result = new Gesture(new Vector3(float.Parse(start[0]), float.Parse(start[1]), float.Parse(start[2])));
+		string[] points = _vectorPoints.Split(';');
+		result.vecCount = points.Length / 3;
+		result.gVectors = new Vector2[result.vecCount];
+		for (int i = 0; i < result.vecCount; i++)
+			result.gVectors[i] = new Vector2(float.Parse(points[i * 3]), float.Parse(points[i * 3 + 1]));
 		return result;
 	}
 }

@@ -118,6 +118,9 @@ public class LevelManager : MonoBehaviour
 
         // Needs a MainGame on the same GameObject with a current drop.
         thisLevelDescription.SetGesture(this.gameObject.GetComponent<MainGame>().currentDrop.gesture);
+		LevelsContainer levelsContainer = LevelsContainer.LoadXml() ?? new LevelsContainer();
+		levelsContainer.levels.Add(thisLevelDescription);
+		levelsContainer.SaveXml();
     }
 
     public void LevelCleared(Vector3 dorpPosition)

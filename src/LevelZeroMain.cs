@@ -152,7 +152,7 @@ public class LevelZeroMain : MonoBehaviour
 
 		// The start item and start screen open only on the first stroke while the screen is
 		// closed.
-		if (gameState == GameState.WaitForInput && startScreen.screenState == StartScreenBlekMain.ScreenState.Closed)
+		if (gameState == GameState.WaitForInput && startScreen.screenState == StartScreenBlekMain.ScreenState.CLOSED)
 		{
 			ShowStartCollectible(_firstPoint);
 			startScreen.Open(_touch);

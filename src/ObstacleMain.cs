@@ -29,10 +29,10 @@ public class ObstacleMain : MonoBehaviour {
 	}
 
 	void Start () {
-		// Obstacles flagged for 16:9 are always hidden. Those flagged for 4:3 are hidden only when
-		// the ratio is at most 1.6, for example 4:3 at 1.33, but not 16:9 at 1.78.
+		// Obstacles flagged for 16:9 are hidden only when the ratio is above 1.6, for example 16:9
+		// at 1.78. Those flagged for 4:3 only when it is at most 1.6, for example 4:3 at 1.33.
 		if((removeIfRatio43 && SingletonMB<ScreenHelper>.Instance.screenRatio <= 16.0f/10)
-			|| removeIfRatio169) {
+			|| (removeIfRatio169 && SingletonMB<ScreenHelper>.Instance.screenRatio > 16.0f/10)) {
 			Destroy(gameObject.GetComponent<SphereCollider>());
 			// A hidden obstacle keeps no collider and no sprite, so Clear must return early before
 			// touching either.

@@ -6,6 +6,7 @@ public class SplashScreen : MonoBehaviour
 
 	void Start () 
 	{
+		PerfectRunTracker.Instance.Init();
 		// The splash stays up 3.1s before the reached level loads.
 		Invoke("LoadFirstLevel", 3.1f);
 	}
