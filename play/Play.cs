@@ -44,7 +44,11 @@ public static class Play {
 				Host.Step();
 				break;
 			case "load":
-				Host.LoadScene(int.TryParse(a[1], out int index) ? index : Scenes.names.IndexOf(a[1]));
+				// A level scene loads as if play had reached it.
+				int scene = int.TryParse(a[1], out int index) ? index : Scenes.names.IndexOf(a[1]);
+				if (scene >= 1 && scene <= Scenes.levels.Length + 1)
+					LevelDATA.currentLevel = scene - 1;
+				Host.LoadScene(scene);
 				break;
 			case "state": Host.log(State()); break;
 			default: Host.log("unknown command: " + a[0]); break;
@@ -65,11 +69,13 @@ public static class Play {
 		s.Add("collectibles " + collectibles.Count(c => c.isCollected()) + "/" + collectibles.Length);
 		if (Find<LevelManager>().Length > 0)
 			s.Add("detonators " + LevelManager.detonatorsHit + "/" + LevelManager.detonatorsCount + (LevelManager.IsCompleted() ? ", level completed" : ""));
-		foreach (PortalManager portals in Find<PortalManager>())
-			s.Add("portals " + portals.GetPortalsCount());
-		s.Add("reflectors " + Find<Reflector>().Length);
+		s.Add("portals " + Find<PortalMain>().Length + ", reflectors " + Find<Reflector>().Length);
 		foreach (DropMain drop in Find<DropMain>())
 			s.Add("drop " + drop.dropState + " at " + (int)drop.transform.position.x + " " + (int)drop.transform.position.z);
+		foreach (DetonatorGunMain g in Find<DetonatorGunMain>()) s.Add("gun " + g.transform.parent.name + " " + g.projectileActive);
+		foreach (DetonatorProjectileMain g in Find<DetonatorProjectileMain>()) s.Add("proj " + g.transform.position + " " + g.rigidbody.velocity);
+		foreach (MainGame g in Find<MainGame>()) s.Add("main " + typeof(MainGame).GetField("gameState", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(g));
+		foreach (LastCircleMain g in Find<LastCircleMain>()) s.Add("circle " + g.transform.position + " " + g.collider.enabled + " " + g.isWaitingForTouch + " cam " + Camera.main.transform.position + " " + g.transform.localScale);
 		if (GUI.labels.Count > 0)
 			s.Add("gui " + string.Join(" | ", GUI.labels));
 		return string.Join("\n", s);

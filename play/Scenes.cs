@@ -217,9 +217,9 @@ public static class Scenes {
 			scripts.AddComponent<LastLevelHandler>();
 			// The thank-you screen rides with the camera: a plane, the text and the white circle.
 			LastLevelMain last = New("LastLevel").AddComponent<LastLevelMain>();
-			last.bgPlane = Shape(New("LastBgPlane", cam.transform, 0, -60, 0), Color.white, 100).transform;
+			last.bgPlane = Shape(New("LastBgPlane", cam.transform, 0, -90, 0), Color.white, 100).transform;
 			last.thankyou = Sprite(New("ThankYou", cam.transform, 0, -50, 100), "thankyou").transform;
-			GameObject circle = Circle(New("WhiteCircle", cam.transform, 0, -40, 0), 0, -150, 80, "Untagged");
+			GameObject circle = Circle(New("WhiteCircle", cam.transform, 0, -50, 0), 0, -150, 80, "Untagged");
 			Sprite(circle, "CircleWhite_82");
 			circle.AddComponent<LastCircleMain>();
 			last.whiteCircle = circle.transform;

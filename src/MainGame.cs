@@ -10,7 +10,6 @@ public class MainGame : MonoBehaviour
 
 	private GameState gameState;
 
-	public List<DropMain> dropList;
 	public DropMain currentDrop;
 
 	public int touchCount;
@@ -37,8 +36,6 @@ public class MainGame : MonoBehaviour
 	{
 		touchCount = 0;
 		dropCount = 0;
-
-		dropList = new List<DropMain>();
 
 		gameState = GameState.WaitForInput;
 		
@@ -107,9 +104,10 @@ public class MainGame : MonoBehaviour
 		// this handler.
 		DetachCurrentDrop();
 
-		yield return null;
-		
+		// Taken before the wait, while the touch is still where the stroke began.
 		Vector3 _firstPoint = new Vector3(_touch.position.x, _touch.position.y, 0);
+
+		yield return null;
 
 		Ray ray = Camera.main.ScreenPointToRay(_firstPoint);
 		RaycastHit hit;
@@ -135,8 +133,6 @@ public class MainGame : MonoBehaviour
 
 		currentDrop.Restart(_touch);
 
-		dropList.Add(currentDrop);
-		
 		gameState = GameState.ReceivingGesture;
 	}
 	

@@ -12,7 +12,6 @@ public struct Vector2 {
 	public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 	public static Vector2 one { get { return new Vector2(1f, 1f); } }
 	public static Vector2 right { get { return new Vector2(1f, 0f); } }
-	public static Vector2 up { get { return new Vector2(0f, 1f); } }
 
 	public float sqrMagnitude { get { return x * x + y * y; } }
 	public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
@@ -23,13 +22,10 @@ public struct Vector2 {
 	public static float Angle (Vector2 from, Vector2 to) {
 		return Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
 	}
-	public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 
 	public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 	public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-	public static Vector2 operator - (Vector2 a) { return new Vector2(-a.x, -a.y); }
 	public static Vector2 operator * (Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-	public static Vector2 operator * (float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 	public static Vector2 operator / (Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 	public static bool operator == (Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
 	public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
@@ -45,7 +41,6 @@ public struct Vector3 {
 	public float x, y, z;
 
 	public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-	public Vector3 (float x, float y) { this.x = x; this.y = y; z = 0f; }
 
 	public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 	public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -56,15 +51,10 @@ public struct Vector3 {
 	public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 	public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
 	public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-	public void Normalize () { this = normalized; }
 
 	public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 	public static Vector3 Cross (Vector3 a, Vector3 b) {
 		return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-	}
-	public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-	public static float Angle (Vector3 from, Vector3 to) {
-		return Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
 	}
 	public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 	public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
@@ -125,7 +115,6 @@ public struct Quaternion {
 			}
 			return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 		}
-		set { this = Euler(value); }
 	}
 
 	static float Wrap (double radians) {
@@ -148,8 +137,6 @@ public struct Quaternion {
 		Vector3 t = 2f * Vector3.Cross(u, v);
 		return v + q.w * t + Vector3.Cross(u, t);
 	}
-
-	public override string ToString () { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 }
 
 public struct Matrix4x4 {
@@ -176,44 +163,8 @@ public struct Matrix4x4 {
 			}
 		}
 	}
-	public float this[int row, int column] { get { return this[row + column * 4]; } set { this[row + column * 4] = value; } }
 
 	public static Matrix4x4 identity { get { Matrix4x4 m = new Matrix4x4(); m.m00 = m.m11 = m.m22 = m.m33 = 1f; return m; } }
-
-	public static Matrix4x4 operator * (Matrix4x4 a, Matrix4x4 b) {
-		Matrix4x4 r = new Matrix4x4();
-		for (int row = 0; row < 4; row++)
-			for (int col = 0; col < 4; col++)
-				r[row, col] = a[row, 0] * b[0, col] + a[row, 1] * b[1, col] + a[row, 2] * b[2, col] + a[row, 3] * b[3, col];
-		return r;
-	}
-
-	public Vector3 MultiplyPoint (Vector3 p) {
-		float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-		return MultiplyPoint3x4(p) / w;
-	}
-	public Vector3 MultiplyPoint3x4 (Vector3 p) {
-		return new Vector3(
-			m00 * p.x + m01 * p.y + m02 * p.z + m03,
-			m10 * p.x + m11 * p.y + m12 * p.z + m13,
-			m20 * p.x + m21 * p.y + m22 * p.z + m23);
-	}
-	public Vector3 MultiplyVector (Vector3 v) {
-		return new Vector3(
-			m00 * v.x + m01 * v.y + m02 * v.z,
-			m10 * v.x + m11 * v.y + m12 * v.z,
-			m20 * v.x + m21 * v.y + m22 * v.z);
-	}
-
-	public static Matrix4x4 TRS (Vector3 pos, Quaternion q, Vector3 s) {
-		Vector3 cx = q * new Vector3(s.x, 0f, 0f), cy = q * new Vector3(0f, s.y, 0f), cz = q * new Vector3(0f, 0f, s.z);
-		Matrix4x4 m = new Matrix4x4();
-		m.m00 = cx.x; m.m10 = cx.y; m.m20 = cx.z;
-		m.m01 = cy.x; m.m11 = cy.y; m.m21 = cy.z;
-		m.m02 = cz.x; m.m12 = cz.y; m.m22 = cz.z;
-		m.m03 = pos.x; m.m13 = pos.y; m.m23 = pos.z; m.m33 = 1f;
-		return m;
-	}
 
 	public static Matrix4x4 Ortho (float left, float right, float bottom, float top, float zNear, float zFar) {
 		Matrix4x4 m = identity;
@@ -252,7 +203,6 @@ public struct Color {
 
 	public override bool Equals (object o) { return o is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a); }
 	public override int GetHashCode () { return HashCode.Combine(r, g, b, a); }
-	public override string ToString () { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 }
 
 public struct Rect {
@@ -260,12 +210,7 @@ public struct Rect {
 
 	public Rect (float left, float top, float width, float height) { x = left; y = top; this.width = width; this.height = height; }
 
-	public float xMin { get { return x; } }
-	public float yMin { get { return y; } }
-	public float xMax { get { return x + width; } }
-	public float yMax { get { return y + height; } }
-
-	public bool Contains (Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
+	public bool Contains (Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
 }
 
 public struct Bounds {
@@ -283,20 +228,13 @@ public struct Bounds {
 		SetMinMax(new Vector3(Math.Min(lo.x, p.x), Math.Min(lo.y, p.y), Math.Min(lo.z, p.z)),
 			new Vector3(Math.Max(hi.x, p.x), Math.Max(hi.y, p.y), Math.Max(hi.z, p.z)));
 	}
-	public bool Contains (Vector3 p) {
-		Vector3 lo = min, hi = max;
-		return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
-	}
 }
 
 public struct Ray {
-	Vector3 o, d;
+	public Vector3 origin { get; }
+	public Vector3 direction { get; }
 
-	public Ray (Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
-
-	public Vector3 origin { get { return o; } set { o = value; } }
-	public Vector3 direction { get { return d; } set { d = value.normalized; } }
-	public Vector3 GetPoint (float distance) { return o + d * distance; }
+	public Ray (Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 }
 
 public static class Mathf {
@@ -307,32 +245,22 @@ public static class Mathf {
 	public const float Infinity = float.PositiveInfinity;
 
 	public static float Abs (float f) { return Math.Abs(f); }
-	public static int Abs (int v) { return Math.Abs(v); }
 	public static float Sqrt (float f) { return (float)Math.Sqrt(f); }
 	public static float Pow (float f, float p) { return (float)Math.Pow(f, p); }
 	public static float Sin (float f) { return (float)Math.Sin(f); }
 	public static float Cos (float f) { return (float)Math.Cos(f); }
 	public static float Acos (float f) { return (float)Math.Acos(f); }
-	public static float Atan (float f) { return (float)Math.Atan(f); }
 	public static float Atan2 (float y, float x) { return (float)Math.Atan2(y, x); }
-	public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
 	public static float Min (float a, float b) { return a < b ? a : b; }
 	public static int Min (int a, int b) { return a < b ? a : b; }
 	public static float Max (float a, float b) { return a > b ? a : b; }
 	public static int Max (int a, int b) { return a > b ? a : b; }
 	public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-	public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 	public static float Clamp01 (float v) { return v < 0f ? 0f : v > 1f ? 1f : v; }
 	public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	public static float Round (float f) { return (float)Math.Round(f); }
 	public static int RoundToInt (float f) { return (int)Math.Round(f); }
-	public static float Floor (float f) { return (float)Math.Floor(f); }
 	public static int FloorToInt (float f) { return (int)Math.Floor(f); }
-	public static float Ceil (float f) { return (float)Math.Ceiling(f); }
-	public static int CeilToInt (float f) { return (int)Math.Ceiling(f); }
-	public static bool Approximately (float a, float b) {
-		return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-	}
 }
 
 public static class Random {

@@ -10,9 +10,7 @@ namespace UnityEngine {
 
 #pragma warning disable 660, 661
 public class Object {
-	static int nextId;
-	[NonSerialized] internal int id = ++nextId;
-	[NonSerialized] internal bool destroyed;
+	internal bool destroyed;
 	string objectName = "";
 
 	public virtual string name { get { return objectName; } set { objectName = value; } }
@@ -116,8 +114,8 @@ public class Object {
 public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 public sealed class GameObject : Object {
-	[NonSerialized] internal List<Component> components = new List<Component>();
-	[NonSerialized] internal bool isAsset, keepOnLoad, self = true;
+	internal List<Component> components = new List<Component>();
+	internal bool isAsset, keepOnLoad, self = true;
 	public string tag = "Untagged";
 	public Transform transform { get; private set; }
 
@@ -148,8 +146,7 @@ public sealed class GameObject : Object {
 	public T AddComponent<T> () where T : Component { return (T)AddComponent(typeof(T)); }
 	public Component AddComponent (Type type) {
 		foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-			foreach (Type needed in new Type[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-				if (needed != null && GetComponent(needed) == null && !needed.IsAbstract) AddComponent(needed);
+			if (GetComponent(r.m_Type0) == null && !r.m_Type0.IsAbstract) AddComponent(r.m_Type0);
 		return AddComponentOnly(type);
 	}
 	internal Component AddComponentOnly (Type type) {
@@ -249,7 +246,7 @@ public sealed class GameObject : Object {
 }
 
 public class Component : Object {
-	[NonSerialized] internal GameObject go;
+	internal GameObject go;
 	public GameObject gameObject { get { return go; } }
 	public Transform transform { get { return go.transform; } }
 	public override string name { get { return go.name; } set { go.name = value; } }
@@ -385,10 +382,8 @@ public sealed class WaitForFixedUpdate : YieldInstruction {}
 
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 public sealed class RequireComponent : Attribute {
-	public Type m_Type0, m_Type1, m_Type2;
+	public Type m_Type0;
 	public RequireComponent (Type requiredComponent) { m_Type0 = requiredComponent; }
-	public RequireComponent (Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-	public RequireComponent (Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
 }
 public sealed class ExecuteInEditMode : Attribute {}
 [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute {}
