@@ -27,7 +27,7 @@ public static class Play {
 		float[] n = a.Skip(1).Select(s => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : 0f).ToArray();
 		switch (a[0]) {
 			case "frames": Host.Run((int)n[0]); break;
-			case "down": Finger(n[0], n[1], true); break;
+			case "down":
 			case "move": Finger(n[0], n[1], true); break;
 			case "up": Finger(Input.mousePosition.x, Input.mousePosition.y, false); break;
 			case "stroke":
@@ -72,10 +72,6 @@ public static class Play {
 		s.Add("portals " + Find<PortalMain>().Length + ", reflectors " + Find<Reflector>().Length);
 		foreach (DropMain drop in Find<DropMain>())
 			s.Add("drop " + drop.dropState + " at " + (int)drop.transform.position.x + " " + (int)drop.transform.position.z);
-		foreach (DetonatorGunMain g in Find<DetonatorGunMain>()) s.Add("gun " + g.transform.parent.name + " " + g.projectileActive);
-		foreach (DetonatorProjectileMain g in Find<DetonatorProjectileMain>()) s.Add("proj " + g.transform.position + " " + g.rigidbody.velocity);
-		foreach (MainGame g in Find<MainGame>()) s.Add("main " + typeof(MainGame).GetField("gameState", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(g));
-		foreach (LastCircleMain g in Find<LastCircleMain>()) s.Add("circle " + g.transform.position + " " + g.collider.enabled + " " + g.isWaitingForTouch + " cam " + Camera.main.transform.position + " " + g.transform.localScale);
 		if (GUI.labels.Count > 0)
 			s.Add("gui " + string.Join(" | ", GUI.labels));
 		return string.Join("\n", s);

@@ -21,7 +21,7 @@ public static class Scenes {
 	};
 
 	public static tk2dSpriteCollectionData circles;
-	static GameObject drop, dropZero, projectile, portal, trail, marker, markerBlue, levelButton, frontPlane;
+	static GameObject dropZero, portal, trail, marker, markerBlue, levelButton, frontPlane;
 	static AudioClip wind;
 
 	public static void Register () {
@@ -72,9 +72,9 @@ public static class Scenes {
 
 	static void Prefabs () {
 		trail = Host.Prefab("Trail", go => go.AddComponent<TimedTrailRenderer>());
-		drop = Host.Prefab("Drop", Drop);
+		Host.Prefab("Drop", Drop);
 		dropZero = Host.Prefab("DropLevelZero", Drop);
-		projectile = Host.Prefab("Projectile", go => {
+		Host.Prefab("Projectile", go => {
 			Body(Circle(go, 0, 0, 1, "Projectile"));
 			Sprite(go, "CircleWhite_18");
 			go.AddComponent<DetonatorProjectileMain>();
