@@ -3,10 +3,12 @@
 using System;
 
 string screen = "1024x768", prefs = null;
-for (int i = 0; i + 1 < args.Length; i += 2) {
+for (int i = 0; i + 1 < args.Length; i++) {
 	if (args[i] == "--screen") screen = args[i + 1];
 	if (args[i] == "--prefs") prefs = args[i + 1];
 }
+// --track turns the gesture tracker's debug switch on.
+GestureTrackerMain.isTracking = Array.IndexOf(args, "--track") >= 0;
 string[] size = screen.Split('x');
 Play.Start(int.Parse(size[0]), int.Parse(size[1]), prefs);
 string line;

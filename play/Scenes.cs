@@ -38,6 +38,11 @@ public static class Scenes {
 		Add("Splash", () => {
 			Common();
 			New("SplashScreen").AddComponent<SplashScreen>();
+			// The gesture tracker starts here and, while tracking, stays for every later scene.
+			GameObject tracker = New("GestureTracker");
+			tracker.AddComponent<LineRenderer>();
+			tracker.AddComponent<GestureTrackerMain>();
+			tracker.AddComponent<GestureTrackerGUI>();
 		});
 		Add("LevelZero", LevelZeroScene);
 		for (int i = 0; i < levels.Length; i++) {
@@ -190,16 +195,13 @@ public static class Scenes {
 		Snap();
 		GameObject scripts = New("MainGameScripts");
 		scripts.AddComponent<MainGame>();
-		scripts.AddComponent<LevelManager>().levelConstruction = false;
+		// A level is in construction where the project's level folder is at hand, as in the editor.
+		scripts.AddComponent<LevelManager>().levelConstruction = System.IO.Directory.Exists("Assets/Script");
 		scripts.AddComponent<DetonatorManager>();
 		scripts.AddComponent<PortalManager>().portal = portal.transform;
 		GameObject select = New("LevelSelectPrefab");
 		select.AddComponent<LevelSelectMain>();
 		select.AddComponent<LevelSelectGUI>();
-		GameObject tracker = New("GestureTracker");
-		tracker.AddComponent<LineRenderer>();
-		tracker.AddComponent<GestureTrackerMain>();
-		tracker.AddComponent<GestureTrackerGUI>();
 		if (n == 0) {
 			// The swipe hints: an animated arrow and a hand that slides along an arc.
 			ShowMovementMain hint = New("SwipeHint", null, Screen.width * 0.5f, 5, Screen.height * 0.3f).AddComponent<ShowMovementMain>();

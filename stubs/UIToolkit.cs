@@ -1,6 +1,6 @@
 // Stand-in for the UIToolkit GUI library: buttons as blank placeholder images of a fixed size,
 // placed in screen pixels, with touch events from the Input stand-in's mouse each frame and alpha
-// tweens eased by Easing. Buttons stay until Host.Reset, as the toolkit's objects outlive a scene.
+// tweens eased by Easing. The buttons belong to the toolkit's scene object and go with its scene.
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -59,9 +59,11 @@ public class UIButton
 	float alphaStart, alphaEnd, alphaTime, alphaDuration;
 	Func<float, float> alphaEase;
 
+	static GameObject toolkit;
+
 	static UIButton ()
 	{
-		Host.onUpdate += frame => { foreach (UIButton button in buttons.ToArray()) button.Step(); };
+		Host.onUpdate += frame => { if (toolkit == null) buttons.Clear(); foreach (UIButton button in buttons.ToArray()) button.Step(); };
 		Host.onReset += () => buttons.Clear();
 	}
 
@@ -73,6 +75,11 @@ public class UIButton
 	protected static T Add<T> (T button, int xPos, int yPos) where T : UIButton
 	{
 		button.position = new Vector2(xPos, Screen.height - yPos - button.height);
+		if (toolkit == null)
+		{
+			buttons.Clear();
+			toolkit = new GameObject("UIToolkit");
+		}
 		buttons.Add(button);
 		return button;
 	}
