@@ -211,7 +211,7 @@ public static class Host {
 		c.destroyed = true;
 		if (c is Transform) return;
 		c.go.components.Remove(c);
-		if (mb == null) return;
+		if ((object)mb == null) return;
 		behaviours.Remove(mb);
 		StopRoutines(mb);
 		invokes.RemoveAll(i => i.owner == mb);
