@@ -156,7 +156,7 @@ public static class Scenes {
 		// The start screen's parts start before the screen itself, which shows them.
 		GameObject screen = New("StartScreenBlek", null, Screen.width * 0.5f, 10, Screen.height * 0.5f);
 		Shape(New("MaskedTexture", screen.transform), Color.white, 100).AddComponent<MaskedTexture>().maskScale = 55;
-		Shape(New("LogoBlek", screen.transform, 0, 1, 0), Color.black, 100).AddComponent<LogoBlek>();
+		Shape(New("Logo", screen.transform, 0, 1, 0), Color.black, 100).AddComponent<LogoBlek>();
 		Shape(New("SoftCircle", screen.transform, 0, 2, 0), Color.white, 100).AddComponent<SoftCircle>();
 		screen.AddComponent<StartScreenBlekMain>();
 		Transform level = New("LevelConstruction").transform;

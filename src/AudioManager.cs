@@ -11,10 +11,6 @@ public class AudioManager : SingletonMB<AudioManager> {
 		Play(SoundLIB.SoundEventType.Hit, position, volume);
 	}
 
-	public void PlayFailSound (Vector3 position, float volume) {
-		Play(SoundLIB.SoundEventType.Fail, position, volume);
-	}
-
 	public void PlayLevelClearSound (float volume) {
 		Play(SoundLIB.SoundEventType.LevelComplete, transform.position, volume);
 	}

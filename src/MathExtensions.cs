@@ -1,6 +1,3 @@
-/// <summary>
-/// Float helpers.
-/// </summary>
 public static class MathExtensions {
 
 	/// <summary>

@@ -22,9 +22,6 @@ public class ScreenHelper : SingletonMB<ScreenHelper> {
 		get { return (float)Screen.width / Screen.height; }
 	}
 
-	/// <summary>
-	/// The screen in pixels.
-	/// </summary>
 	public Vector2 screenSize {
 		get { return new Vector2(Screen.width, Screen.height); }
 	}

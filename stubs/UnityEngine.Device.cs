@@ -26,13 +26,13 @@ public static class Screen {
 
 public static class Input {
 	public static Vector3 mousePosition { get; internal set; }
-	internal static bool held, wasHeld, pressed, released;
+	internal static bool held, wasHeld, pressed;
 	internal static int nextTouchCount = -1, touchOverride = -1;
 	internal static HashSet<KeyCode> nextKeys = new HashSet<KeyCode>(), keys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
 
 	internal static void Reset () {
 		mousePosition = Vector3.zero;
-		held = wasHeld = pressed = released = false;
+		held = wasHeld = pressed = false;
 		nextTouchCount = touchOverride = -1;
 		nextKeys.Clear();
 		keys.Clear();
@@ -41,7 +41,6 @@ public static class Input {
 
 	internal static void BeginFrame () {
 		pressed = held && !wasHeld;
-		released = !held && wasHeld;
 		wasHeld = held;
 		touchOverride = nextTouchCount;
 		nextTouchCount = -1;
@@ -53,10 +52,8 @@ public static class Input {
 	public static int touchCount { get { return touchOverride >= 0 ? touchOverride : held ? 1 : 0; } }
 	public static bool GetMouseButton (int button) { return button == 0 && held; }
 	public static bool GetMouseButtonDown (int button) { return button == 0 && pressed; }
-	public static bool GetMouseButtonUp (int button) { return button == 0 && released; }
 	public static bool GetKey (KeyCode key) { return keys.Contains(key); }
 	public static bool GetKeyDown (KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
-	public static bool GetKeyUp (KeyCode key) { return lastKeys.Contains(key) && !keys.Contains(key); }
 }
 
 public static class PlayerPrefs {
@@ -93,16 +90,10 @@ public static class PlayerPrefs {
 	}
 
 	public static void SetInt (string key, int value) { Set(key, value); }
-	public static void SetFloat (string key, float value) { Set(key, value); }
 	public static void SetString (string key, string value) { Set(key, value); }
 	public static int GetInt (string key, int defaultValue = 0) { return Get(key, defaultValue); }
-	public static float GetFloat (string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 	public static string GetString (string key, string defaultValue = "") { return Get(key, defaultValue); }
 	public static bool HasKey (string key) { return Values().ContainsKey(key); }
-	public static void DeleteKey (string key) {
-		Values().Remove(key);
-		Save();
-	}
 	public static void DeleteAll () {
 		Values().Clear();
 		Save();

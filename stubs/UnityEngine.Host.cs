@@ -333,7 +333,6 @@ public static class Application {
 		if (index < 0 || index >= levelCount) Debug.LogError("Level " + index + " couldn't be loaded");
 		else Host.pendingLevel = index;
 	}
-	public static void LoadLevel (string name) { LoadLevel(Host.scenes.FindIndex(s => s.Key == name)); }
 	public static void Quit () { Host.quitRequested = true; }
 }
 }

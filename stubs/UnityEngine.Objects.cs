@@ -119,7 +119,6 @@ public sealed class GameObject : Object {
 	public string tag = "Untagged";
 	public Transform transform { get; private set; }
 
-	public GameObject () : this("New Game Object") {}
 	public GameObject (string name, params Type[] types) {
 		this.name = name;
 		isAsset = Host.assetDepth > 0;
@@ -130,7 +129,7 @@ public sealed class GameObject : Object {
 
 	public bool activeSelf { get { return self; } }
 	public bool activeInHierarchy { get { return self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-	public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+	public bool active { set { SetActive(value); } }
 
 	public void SetActive (bool value) {
 		if (self == value) return;
@@ -192,18 +191,12 @@ public sealed class GameObject : Object {
 		foreach (Transform child in transform.children) child.gameObject.Collect(list, includeInactive);
 	}
 
-	public void SendMessage (string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 	public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 		Deliver(new List<GameObject> { this }, methodName, value, options);
 	}
 	public void SendMessageUpwards (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 		List<GameObject> targets = new List<GameObject>();
 		for (Transform t = transform; t != null; t = t.parent) targets.Add(t.gameObject);
-		Deliver(targets, methodName, value, options);
-	}
-	public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-		List<GameObject> targets = new List<GameObject>();
-		foreach (Transform t in GetComponentsInChildren<Transform>(true)) targets.Add(t.gameObject);
 		Deliver(targets, methodName, value, options);
 	}
 	static void Deliver (List<GameObject> targets, string methodName, object value, SendMessageOptions options) {
@@ -242,7 +235,6 @@ public sealed class GameObject : Object {
 	public Camera camera { get { return GetComponent<Camera>(); } }
 	public Animation animation { get { return GetComponent<Animation>(); } }
 	public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-	public GUIText guiText { get { return GetComponent<GUIText>(); } }
 }
 
 public class Component : Object {
@@ -258,19 +250,12 @@ public class Component : Object {
 	public Camera camera { get { return go.camera; } }
 	public Animation animation { get { return go.animation; } }
 	public AudioSource audio { get { return go.audio; } }
-	public GUIText guiText { get { return go.guiText; } }
 
 	public T GetComponent<T> () { return go.GetComponent<T>(); }
-	public Component GetComponent (Type type) { return go.GetComponent(type); }
-	public Component GetComponent (string type) { return go.GetComponent(type); }
-	public T[] GetComponents<T> () { return go.GetComponents<T>(); }
-	public T GetComponentInChildren<T> () { return go.GetComponentInChildren<T>(); }
 	public T[] GetComponentsInChildren<T> () { return go.GetComponentsInChildren<T>(); }
 	public T[] GetComponentsInChildren<T> (bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 
 	public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
-	public void SendMessageUpwards (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessageUpwards(methodName, value, options); }
-	public void BroadcastMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(methodName, value, options); }
 }
 
 public class Behaviour : Component {
@@ -297,7 +282,6 @@ public class MonoBehaviour : Behaviour {
 		Host.invokes.Add(new Host.Invocation { owner = this, name = methodName, at = Host.now + time });
 	}
 	public void CancelInvoke () { Host.invokes.RemoveAll(i => i.owner == this); }
-	public void CancelInvoke (string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.name == methodName); }
 }
 
 public class Transform : Component, IEnumerable {
@@ -340,10 +324,9 @@ public class Transform : Component, IEnumerable {
 	}
 	public Vector3 lossyScale { get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); } }
 	public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-	public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
+	public Vector3 localEulerAngles { set { localRot = Quaternion.Euler(value); } }
 	public Vector3 forward { get { return rotation * Vector3.forward; } }
 	public Vector3 up { get { return rotation * Vector3.up; } }
-	public Vector3 right { get { return rotation * Vector3.right; } }
 
 	public Vector3 TransformPoint (Vector3 p) {
 		Vector3 q = localPos + localRot * Vector3.Scale(localScl, p);
@@ -359,8 +342,6 @@ public class Transform : Component, IEnumerable {
 	public void Translate (float x, float y, float z) { position += TransformDirection(new Vector3(x, y, z)); }
 	public void Rotate (Vector3 eulerAngles) { localRot = localRot * Quaternion.Euler(eulerAngles); }
 
-	public int childCount { get { return children.Count; } }
-	public Transform GetChild (int index) { return children[index]; }
 	public Transform FindChild (string name) { return Find(name); }
 	public Transform Find (string name) {
 		Transform t = this;
@@ -387,5 +368,4 @@ public sealed class RequireComponent : Attribute {
 }
 public sealed class ExecuteInEditMode : Attribute {}
 [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute {}
-[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute {}
 }

@@ -155,7 +155,6 @@ public static class Physics {
 		return a + ab * (vb * denom) + ac * (vc * denom);
 	}
 
-	public static bool Raycast (Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity); }
 	public static bool Raycast (Ray ray, out RaycastHit hitInfo, float distance) {
 		RaycastHit[] hits = RaycastAll(ray, distance);
 		hitInfo = new RaycastHit();
@@ -164,7 +163,6 @@ public static class Physics {
 		return hitInfo.collider != null;
 	}
 
-	public static RaycastHit[] RaycastAll (Ray ray) { return RaycastAll(ray, Mathf.Infinity); }
 	public static RaycastHit[] RaycastAll (Ray ray, float distance) {
 		List<RaycastHit> hits = new List<RaycastHit>();
 		Vector3 o = ray.origin, d = ray.direction;

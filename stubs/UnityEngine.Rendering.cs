@@ -8,7 +8,6 @@ using System.Collections.Generic;
 namespace UnityEngine {
 
 public class Camera : Behaviour {
-	public bool orthographic = true;
 	public float orthographicSize = 5f;
 	public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 	[NonSerialized] bool customProjection;
@@ -77,21 +76,14 @@ public class LineRenderer : Renderer {
 
 public class MeshFilter : Component {
 	public Mesh sharedMesh;
-	public Mesh mesh {
-		get {
-			if (sharedMesh == null) sharedMesh = new Mesh();
-			return sharedMesh;
-		}
-		set { sharedMesh = value; }
-	}
+	public Mesh mesh { set { sharedMesh = value; } }
 }
 
 public class Mesh : Object {
-	Vector3[] verts = new Vector3[0], norms = new Vector3[0];
+	Vector3[] verts = new Vector3[0];
 	int[] tris = new int[0];
 
 	public Vector3[] vertices { get { return (Vector3[])verts.Clone(); } set { verts = (Vector3[])value.Clone(); } }
-	public Vector3[] normals { get { return (Vector3[])norms.Clone(); } }
 	public int[] triangles { get { return (int[])tris.Clone(); } set { tris = (int[])value.Clone(); } }
 	public Bounds bounds;
 
@@ -99,14 +91,7 @@ public class Mesh : Object {
 		bounds = new Bounds(verts.Length > 0 ? verts[0] : Vector3.zero, Vector3.zero);
 		foreach (Vector3 v in verts) bounds.Encapsulate(v);
 	}
-	public void RecalculateNormals () {
-		norms = new Vector3[verts.Length];
-		for (int i = 0; i + 2 < tris.Length; i += 3) {
-			Vector3 n = Vector3.Cross(verts[tris[i + 1]] - verts[tris[i]], verts[tris[i + 2]] - verts[tris[i]]);
-			for (int k = 0; k < 3; k++) norms[tris[i + k]] += n;
-		}
-		for (int i = 0; i < norms.Length; i++) norms[i] = norms[i].normalized;
-	}
+	public void RecalculateNormals () {}
 	public void Optimize () {}
 }
 
@@ -117,7 +102,6 @@ public class Shader : Object {
 public class Material : Object {
 	public Shader shader;
 	Dictionary<string, Color> colors = new Dictionary<string, Color>();
-	Dictionary<string, float> floats = new Dictionary<string, float>();
 	Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 	Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>(), offsets = new Dictionary<string, Vector2>();
 
@@ -129,7 +113,6 @@ public class Material : Object {
 		name = source.name + " (Instance)";
 		shader = source.shader;
 		colors = new Dictionary<string, Color>(source.colors);
-		floats = new Dictionary<string, float>(source.floats);
 		textures = new Dictionary<string, Texture>(source.textures);
 		scales = new Dictionary<string, Vector2>(source.scales);
 		offsets = new Dictionary<string, Vector2>(source.offsets);
@@ -140,8 +123,7 @@ public class Material : Object {
 
 	public Color GetColor (string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : new Color(0f, 0f, 0f, 0f); }
 	public void SetColor (string propertyName, Color color) { colors[propertyName] = color; }
-	public float GetFloat (string propertyName) { float f; return floats.TryGetValue(propertyName, out f) ? f : 0f; }
-	public void SetFloat (string propertyName, float value) { floats[propertyName] = value; }
+	public void SetFloat (string propertyName, float value) {}
 	public Texture GetTexture (string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 	public void SetTexture (string propertyName, Texture texture) { textures[propertyName] = texture; }
 	public Vector2 GetTextureScale (string propertyName) { Vector2 v; return scales.TryGetValue(propertyName, out v) ? v : Vector2.one; }
@@ -169,14 +151,12 @@ public class GUIText : Behaviour {
 			if (mat == null) mat = new Material((Shader)null);
 			return mat;
 		}
-		set { mat = value; }
 	}
 }
 
 public class Animation : Behaviour {
 	[NonSerialized] string playing;
 
-	public bool isPlaying { get { return playing != null; } }
 	public bool Play (string name) {
 		playing = name;
 		return true;
@@ -194,7 +174,7 @@ public class AudioClip : Object {
 
 public class AudioSource : Behaviour {
 	public AudioClip clip;
-	public float volume = 1f, pitch = 1f;
+	public float volume = 1f;
 	public bool loop;
 	[NonSerialized] bool playing;
 	[NonSerialized] double startedAt;
@@ -221,7 +201,6 @@ public static class GUI {
 	public static List<string> labels = new List<string>();
 
 	public static bool Button (Rect position, string text) { return Clicked(position); }
-	public static bool Button (Rect position, Texture image) { return Clicked(position); }
 	public static void Label (Rect position, string text) { labels.Add(text); }
 
 	static bool Clicked (Rect r) {
