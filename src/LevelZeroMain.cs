@@ -115,10 +115,10 @@ public class LevelZeroMain : MonoBehaviour
 		// this handler.
 		DetachCurrentDrop();
 
-		yield return null;
-		
 		Vector3 _firstPoint = new Vector3(_touch.position.x, _touch.position.y, 0);
 
+		yield return null;
+		
 		Ray ray = Camera.main.ScreenPointToRay(_firstPoint);
 		RaycastHit hit;
 		// A stroke that begins on a collectible, obstacle, reflector or portal spawns no drop;

@@ -104,10 +104,13 @@ public class MainGame : MonoBehaviour
 		// this handler.
 		DetachCurrentDrop();
 
-		// Taken before the wait, while the touch is still where the stroke began.
 		Vector3 _firstPoint = new Vector3(_touch.position.x, _touch.position.y, 0);
 
 		yield return null;
+
+		// A touch that ended during the wait spawns no drop, so the two counts stay in step.
+		if (_touch.phase == TouchPhase.Ended)
+			yield break;
 
 		Ray ray = Camera.main.ScreenPointToRay(_firstPoint);
 		RaycastHit hit;
