@@ -39,6 +39,11 @@ public class GeometryTests
 		return points;
 	}
 
+	static void Near (Vector3 expected, Vector3 actual)
+	{
+		Assert.True((expected - actual).magnitude < 1e-4f, actual.ToString());
+	}
+
 	[Fact]
 	public void GeometryJob ()
 	{
@@ -47,6 +52,13 @@ public class GeometryTests
 		Assert.Equal(6, new Triangulator(new[] { Vector2.zero, new Vector2(200, 0), new Vector2(200, 200), new Vector2(0, 200) }).Triangulate().Length);
 		Assert.Equal(new Vector3(1, 0.5f, 0), new QuadBez(Vector3.zero, new Vector3(2, 0, 0), new Vector3(1, 1, 0)).Interp(0.5f));
 		Assert.Equal(new Vector3(2, 0, 0), new CRSpline(Vector3.zero, new Vector3(1, 0, 0), new Vector3(2, 0, 0), new Vector3(3, 0, 0)).Interp(1f));
+		// Velocities by hand: the quadratic's 2(1-t)(ctrl-st)+2t(en-ctrl); the cubic's Bernstein derivative;
+		// Catmull-Rom's per section (t 0.75 of two sections: the second, u 0.5).
+		Near(new Vector3(2, 1, 0), new QuadBez(new Vector3(1, 1, 0), new Vector3(3, 1, 0), new Vector3(2, 2, 0)).Velocity(0.25f));
+		CubicBez cubic = new CubicBez(new Vector3(1, 1, 0), new Vector3(4, 1, 0), new Vector3(1, 4, 0), new Vector3(4, 4, 0));
+		Near(new Vector3(2.5f, 3.25f, 0), cubic.Interp(0.5f));
+		Near(new Vector3(3.375f, 4.5f, 0), cubic.Velocity(0.25f));
+		Near(new Vector3(1, 0, 0), new CRSpline(Vector3.one, new Vector3(2, 1, 0), new Vector3(3, 3, 0), new Vector3(4, 3, 0), new Vector3(5, 1, 0)).Velocity(0.75f));
 		Assert.Equal(1, Vector3.forward.AngleDir(Vector3.right, Vector3.up));
 		Host.Reset();
 		LeftRightTest side = new GameObject("Side").AddComponent<LeftRightTest>();

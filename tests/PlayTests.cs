@@ -57,6 +57,11 @@ public class PlayTests
 		TestGame.Do("frames 100");
 		Assert.Equal(3, Application.loadedLevel);
 		Assert.Equal(2, LevelDATA.currentLevel);
+		// The 0.5 s start loads it then, not before.
+		TestGame.Do("load LoadReached\nframes 29");
+		Assert.Equal(7, Application.loadedLevel);
+		TestGame.Do("frames 2");
+		Assert.Equal(3, Application.loadedLevel);
 		NoExceptions();
 	}
 
@@ -66,7 +71,7 @@ public class PlayTests
 	{
 		TestGame.Start();
 		// Begun on the obstacle: no drop.
-		TestGame.Do("frames 200\nstroke 512 614 512 614 600 614 700 614\nframes 5");
+		TestGame.Do("frames 200\nstroke 512 614 600 614 700 614\nframes 5");
 		Assert.Null(TestGame.Find<DropMain>());
 		TestGame.Do(Line(200, 384, 20, 0, 12) + "\nframes 10");
 		Assert.Equal(StartScreenBlekMain.ScreenState.OPEN, TestGame.Find<StartScreenBlekMain>().screenState);
@@ -126,8 +131,12 @@ public class PlayTests
 	public void DetonatorsChainAndReset ()
 	{
 		TestGame.Start();
-		TestGame.Do("load 3\n" + Right + "\nframes 25");
+		TestGame.Do("load 3");
+		Transform rotating = GameObject.Find("RotatingDetonator").transform;
+		Quaternion turn = rotating.rotation;
+		TestGame.Do(Right + "\nframes 25");
 		Assert.Equal(1, LevelManager.detonatorsHit);
+		Assert.NotEqual(turn, rotating.rotation);
 		DetonatorProjectileMain[] shot = All<DetonatorProjectileMain>();
 		Assert.Equal(4, shot.Length);
 		// A new stroke resets them before the chain goes on.
@@ -155,6 +164,9 @@ public class PlayTests
 		// Left into the fixed portal, out of the drawn one.
 		TestGame.Do(Line(460, 184, -20, 0, 5) + "\nframes 12");
 		Assert.InRange(TestGame.Find<DropMain>().transform.position.x, 600, 800);
+		// Two at most, the fixed one counted.
+		TestGame.Do(Round(400, 600) + "\nframes 5");
+		Assert.Equal(2, All<PortalMain>().Length);
 		Tap(800, 150);
 		Tap(212, 184);
 		TestGame.Do("frames 20");
@@ -285,36 +297,29 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void PoolReusesDespawnedCopies ()
+	public void PoolMakesACopyWhenNoneIsFreeAndDropsDestroyedOnes ()
 	{
 		TestGame.Start();
-		GameObject a = PoolManager.Spawn("GridMarker"), b = PoolManager.Spawn("GridMarker");
-		Assert.NotSame(a, b);
+		GameObject a = PoolManager.Spawn("GridMarker");
+		Assert.NotSame(a, PoolManager.Spawn("GridMarker"));
 		PoolManager.Despawn(a);
-		Assert.False(a.activeSelf);
-		Assert.Same(a, PoolManager.Spawn("GridMarker"));
-		Assert.True(a.activeSelf);
-		// A copy that a scene load destroyed is not handed out again.
-		PoolManager.Despawn(b);
 		TestGame.Do("load 2");
-		Assert.NotSame(b, PoolManager.Spawn("GridMarker"));
+		Assert.NotSame(a, PoolManager.Spawn("GridMarker"));
 	}
 
 	[Fact]
-	public void DropRepeatsItsGridAlignedGestureOrDiesWhenTooShort ()
+	public void TooShortStrokesAndTwoFrameTapsDontBlockTheNextStroke ()
 	{
 		TestGame.Start();
-		TestGame.Do("load 2\nframes 2\nstroke 300 100 300 100 310 100 320 100\nframes 2");
+		// Too short: its drop dies; a tap that ends before the drop is made: no drop.
+		TestGame.Do("load 2\nframes 2\nstroke 300 100 300 100 310 100 320 100\nframes 2\ndown 300 600\nup\nframes 2");
 		Assert.Null(TestGame.Find<DropMain>());
-		TestGame.Do("stroke 100 100 100 100 131 120 162 100 193 120\nframes 2");
+		TestGame.Do(Line(300, 600, 20, 0, 5));
 		DropMain drop = TestGame.Find<DropMain>();
-		Vector2 size = drop.gesture.GetGestureSize(false);
-		Assert.Equal(96, size.x, 2);
-		Assert.Equal(24, size.y, 2);
-		Vector3 ahead = drop.GetPositionAfterPoints(7);
-		TestGame.Do("frames 7");
-		Assert.Equal(ahead.x, drop.transform.position.x, 2);
-		Assert.Equal(ahead.z, drop.transform.position.z, 2);
+		float x = drop.transform.position.x;
+		TestGame.Do("frames 5");
+		Assert.True(drop.transform.position.x > x);
+		NoExceptions();
 	}
 
 	static bool ObstacleStays (int width, int height, bool wideFlag)

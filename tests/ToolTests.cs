@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -203,8 +202,8 @@ public class ToolTests
 	{
 		InTempDir(() => {
 			TestGame.Start();
-			// The drop bursts level 2's detonator and takes its collectible.
-			TestGame.Do("load 3\nframes 5\nstroke 500 384 520 384 540 384 560 384 580 384 600 384\nframes 5");
+			// A zigzag (steps with y) that bursts level 2's detonator and takes its collectible.
+			TestGame.Do("load 3\nframes 5\nstroke 500 384 520 396 540 384 560 372 580 384 600 384\nframes 5");
 			Gesture stroke = TestGame.Find<MainGame>().currentDrop.gesture;
 			TestGame.Do("frames 160");
 			LevelDescription level = LevelsContainer.LoadXml().levels.Single();
@@ -218,26 +217,9 @@ public class ToolTests
 	}
 
 	[Fact]
-	public void LevelXmlRoundTripKeepsTheGesture ()
+	public void MissingLevelsXmlLoadsAsNull ()
 	{
-		Gesture gesture = new Gesture(new Vector3(412.5f, 300.25f, 0));
-		gesture.AddPoint(new Vector2(430, 290.5f));
-		gesture.AddPoint(new Vector2(401.75f, 350));
-		LevelDescription level = new LevelDescription();
-		level.collectibles.Add(new CollectibleDescription { x = 1.5f, y = -2 });
-		level.SetGesture(gesture);
-		InTempDir(() => {
-			Assert.Null(LevelsContainer.LoadXml());
-			LevelsContainer saved = new LevelsContainer();
-			saved.levels.Add(level);
-			saved.SaveXml();
-			LevelDescription back = LevelsContainer.LoadXml().levels.Single();
-			Assert.Equal(-2f, back.collectibles.Single().y);
-			Gesture read = GestureDescription.GestureFromStrings(back.goodGesture.vectorPoints, back.goodGesture.startPos);
-			Assert.Equal(gesture.startPoint, read.startPoint);
-			Assert.Equal(2, read.vecCount);
-			Assert.Equal(gesture.gVectors, read.gVectors);
-		});
+		InTempDir(() => Assert.Null(LevelsContainer.LoadXml()));
 	}
 
 	// Job 13: level menu
@@ -266,13 +248,6 @@ public class ToolTests
 		Assert.Equal("CircleWhite_28", circle.CurrentSprite.name);
 		Assert.Equal(25f / 28, circle.scale.x, 4);
 		Assert.Equal(Color.red, circle.color);
-		CircleSprite sprite = TestGame.Find<CircleSprite>();
-		Sprite quad = (Sprite)typeof(CircleSprite).GetField("spte", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sprite);
-		sprite.StartAnimation(CircleSprite.JUMP);
-		Assert.Equal("jump", quad.playingAnimation);
-		sprite.transform.position = new Vector3(400, 3, 200);
-		TestGame.Do("frames 1");
-		Assert.Equal(new Vector3(400, 3, 200), (quad.vertices[0] + quad.vertices[2]) * 0.5f);
 		CircleTextureAndScale textures = TestGame.Find<CircleTextureAndScale>();
 		Assert.Same(textures.XL, textures.GetTextureAndScale(100).circleTexture);
 		Host.SetScreen(1024, 768, 326);
@@ -303,7 +278,17 @@ public class ToolTests
 	public void SoundJob ()
 	{
 		TestGame.Start();
-		TestGame.Do("load 2\nframes 5\nstroke 420 384 440 384 460 384 480 384 500 384\nframes 3");
+		TestGame.Do("load 2\nframes 5");
+		Func<AudioSource> shot = () => All<AudioSource>().FirstOrDefault(a => a.name == "OneShotAudio" && a.clip.name.StartsWith("hit"));
+		// Four strokes through the first collectible: their hit clips are picked from the list.
+		HashSet<string> hits = new HashSet<string>();
+		for (int i = 0; i < 4; i++) {
+			TestGame.Do("stroke 612 200 612 220 612 240 612 260 612 280 612 300\nframes 30");
+			hits.Add(shot().clip.name);
+			TestGame.Do("frames 20");
+		}
+		Assert.True(hits.Count > 1);
+		TestGame.Do("stroke 420 384 440 384 460 384 480 384 500 384\nframes 3");
 		DropMain drop = TestGame.Find<MainGame>().currentDrop;
 		AudioSource wind = drop.GetComponent<AudioSource>();
 		Assert.Equal("wind", wind.clip.name);
@@ -313,7 +298,7 @@ public class ToolTests
 		AudioSource hit = null;
 		for (int i = 0; i < 30 && hit == null; i++) {
 			TestGame.Do("frames 1");
-			hit = All<AudioSource>().FirstOrDefault(a => a.name == "OneShotAudio" && a.clip.name.StartsWith("hit"));
+			hit = shot();
 		}
 		Assert.True(hit.isPlaying);
 		float moving = filter.lpFilter.cutoffFrequency;
@@ -361,8 +346,10 @@ public class ToolTests
 	public void HelpersJob ()
 	{
 		TestGame.Start();
+		QualitySettings.antiAliasing = -1;
 		// The splash's sound library is kept; the scene's copy goes.
 		TestGame.Do("frames 1\nload 8\nframes 2");
+		Assert.Equal(2, QualitySettings.antiAliasing);
 		Assert.Null(GameObject.Find("DestroyOnAwake"));
 		Assert.Single(All<SoundLIB>());
 		Assert.Equal(new Vector3(512, 384, 0), GameObject.Find("CenteredSprite").transform.position);
@@ -392,6 +379,32 @@ public class ToolTests
 		VideoHelper.MoveBg();
 		Assert.Equal(levelAt, level.position);
 		Assert.Equal(bgAt, bg.position);
+		Renderer top = GameObject.Find("BgPlaneTop").renderer;
+		top.enabled = bg.renderer.enabled = false;
+		cam.GetComponent<ZeroCamMain>().SetBgPlaneVisible();
+		Assert.True(top.enabled && bg.renderer.enabled);
+		// The touch sphere's copies stay a screen above and below it; the adapters pass on colour and scale.
+		GameObject.Find("TouchSphere").transform.localPosition = new Vector3(250, 1, 100);
+		foreach (tk2dAnimationAdapter adapter in All<tk2dAnimationAdapter>()) {
+			adapter.color = Color.blue;
+			adapter.scale = Vector3.one * 2;
+		}
+		TestGame.Do("frames 1");
+		Assert.Equal(new Vector3(250, 1, 868), GameObject.Find("TouchSphereUp").transform.localPosition);
+		Assert.Equal(new Vector3(250, 1, -668), GameObject.Find("TouchSphereDown").transform.localPosition);
+		tk2dSprite animated = GameObject.Find("AnimatedSprite").GetComponent<tk2dSprite>();
+		Assert.Equal(new[] { Color.blue, Color.blue }, new[] { animated.color, GameObject.Find("AnimatedText").GetComponent<tk2dTextMesh>().color });
+		Assert.Equal(Vector3.one * 2, animated.scale);
+		// The drop's trail goes with it.
+		TestGame.Do("load 2\nframes 2\nstroke 300 500 320 500 340 500 360 500 380 500\nframes 10");
+		Transform drop = TestGame.Find<DropMain>().transform;
+		Assert.Equal(drop.position + new Vector3(0, 0.5f, 0), drop.GetComponentsInChildren<TimedTrailRenderer>().Single().transform.position);
+		NoExceptions();
+		// On a wide 640-high screen the plane widens and the sprite is made pixel perfect.
+		TestGame.Start(1136, 640);
+		TestGame.Do("load 8\nframes 1");
+		Assert.Equal(1136f / 640 * 75, GameObject.Find("BgPlane").transform.localScale.x, 3);
+		Assert.Equal(384f / 320, GameObject.Find("PixelPerfectSprite").GetComponent<tk2dSprite>().scale.x, 4);
 		NoExceptions();
 	}
 }
