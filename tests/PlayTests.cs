@@ -20,26 +20,11 @@ public class PlayTests
 			" " + Mathf.RoundToInt(cx + 100 * Mathf.Cos(i * 5 * Mathf.Deg2Rad)) + " " + Mathf.RoundToInt(cy + 100 * Mathf.Sin(i * 5 * Mathf.Deg2Rad))));
 	}
 
-	static void Tap (int x, int y)
-	{
-		TestGame.Do("down " + x + " " + y + "\nframes 1\nup");
-	}
-
-	static T[] All<T> () where T : Object
-	{
-		return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-	}
-
 	static void Until (System.Func<bool> done)
 	{
 		for (int i = 0; i < 900 && !done(); i++)
 			Host.Step();
 		Assert.True(done());
-	}
-
-	static void NoExceptions ()
-	{
-		Assert.DoesNotContain(TestGame.log, l => l.Contains("Exception"));
 	}
 
 	// Job 1: start-up
@@ -62,7 +47,7 @@ public class PlayTests
 		Assert.Equal(7, Application.loadedLevel);
 		TestGame.Do("frames 2");
 		Assert.Equal(3, Application.loadedLevel);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 2: level zero, the start screen
@@ -85,7 +70,7 @@ public class PlayTests
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(1, PlayerPrefs.GetInt("level"));
 		Assert.Equal(1, PlayerPrefs.GetInt("levelLastPlayed"));
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 3: play a level
@@ -98,14 +83,14 @@ public class PlayTests
 		Assert.True(hand.enabled);
 		// Up through the first collectible only: the hint hides while the drop moves.
 		TestGame.Do(Line(612, 150, 0, 20, 8) + "\nframes 12");
-		Assert.Equal(1, All<CollectibleMain>().Count(c => c.isCollected()));
+		Assert.Equal(1, TestGame.All<CollectibleMain>().Count(c => c.isCollected()));
 		Assert.False(hand.enabled);
 		TestGame.Do("frames 100");
 		Assert.Null(TestGame.Find<DropMain>());
 		Assert.True(hand.enabled);
 		// A new stroke resets the level, then clears it.
 		TestGame.Do(Right);
-		Assert.Equal(0, All<CollectibleMain>().Count(c => c.isCollected()));
+		Assert.Equal(0, TestGame.All<CollectibleMain>().Count(c => c.isCollected()));
 		TestGame.Do("frames 30");
 		Assert.True(LevelManager.IsCompleted());
 		TestGame.Do("frames 120");
@@ -116,14 +101,14 @@ public class PlayTests
 		Assert.Null(TestGame.Find<DropMain>());
 		// Cleared: the obstacle's circle scales away.
 		ObstacleMain obstacle = TestGame.Find<ObstacleMain>();
-		tk2dSprite circle = All<tk2dSprite>().First(s => s.name == "frontCircle" && s.transform.position.x == obstacle.transform.position.x);
+		tk2dSprite circle = TestGame.All<tk2dSprite>().First(s => s.name == "frontCircle" && s.transform.position.x == obstacle.transform.position.x);
 		TestGame.Do(Right);
 		Until(() => !obstacle.collider.enabled);
 		TestGame.Do("frames 90");
 		Assert.Equal(Vector3.zero, circle.scale);
 		TestGame.Do("frames 30");
 		Assert.Equal(4, Application.loadedLevel);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 4: detonators
@@ -137,7 +122,7 @@ public class PlayTests
 		TestGame.Do(Right + "\nframes 25");
 		Assert.Equal(1, LevelManager.detonatorsHit);
 		Assert.NotEqual(turn, rotating.rotation);
-		DetonatorProjectileMain[] shot = All<DetonatorProjectileMain>();
+		DetonatorProjectileMain[] shot = TestGame.All<DetonatorProjectileMain>();
 		Assert.Equal(4, shot.Length);
 		// A new stroke resets them before the chain goes on.
 		TestGame.Do("down 150 384\nframes 1");
@@ -146,11 +131,11 @@ public class PlayTests
 		TestGame.Do(Right + "\nframes 60");
 		// The first burst's projectiles come back from the pool; one sets off the other detonator.
 		Assert.Equal(2, LevelManager.detonatorsHit);
-		Assert.Equal(8, All<DetonatorProjectileMain>().Length);
-		Assert.Subset(All<DetonatorProjectileMain>().ToHashSet(), shot.ToHashSet());
+		Assert.Equal(8, TestGame.All<DetonatorProjectileMain>().Length);
+		Assert.Subset(TestGame.All<DetonatorProjectileMain>().ToHashSet(), shot.ToHashSet());
 		Until(() => !TestGame.Find<DetonatorManager>().HasActiveProjectile());
 		Assert.True(TestGame.Logged("Offscreen"));
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 5: portals
@@ -159,19 +144,19 @@ public class PlayTests
 	{
 		TestGame.Start();
 		TestGame.Do("load 3\nframes 40\n" + Round(800, 150) + "\nframes 5");
-		PortalMain drawn = All<PortalMain>().Single(p => !p.fixedPortal);
+		PortalMain drawn = TestGame.All<PortalMain>().Single(p => !p.fixedPortal);
 		Assert.Equal(800, drawn.transform.position.x, 0);
 		// Left into the fixed portal, out of the drawn one.
 		TestGame.Do(Line(460, 184, -20, 0, 5) + "\nframes 12");
 		Assert.InRange(TestGame.Find<DropMain>().transform.position.x, 600, 800);
 		// Two at most, the fixed one counted.
 		TestGame.Do(Round(400, 600) + "\nframes 5");
-		Assert.Equal(2, All<PortalMain>().Length);
-		Tap(800, 150);
-		Tap(212, 184);
+		Assert.Equal(2, TestGame.All<PortalMain>().Length);
+		TestGame.Tap(800, 150);
+		TestGame.Tap(212, 184);
 		TestGame.Do("frames 20");
-		Assert.True(All<PortalMain>().Single().fixedPortal);
-		NoExceptions();
+		Assert.True(TestGame.All<PortalMain>().Single().fixedPortal);
+		TestGame.NoExceptions();
 	}
 
 	// Job 6: reflectors
@@ -180,16 +165,16 @@ public class PlayTests
 	{
 		TestGame.Start();
 		TestGame.Do("load 2\nframes 5\nstroke 400 100 400 100 450 100 500 100 550 100 600 100 600 150 600 200 600 250 600 300 550 300 500 300 450 300 400 300 400 250 400 200 400 150 400 105\nframes 2");
-		Assert.Single(All<Reflector>());
+		Assert.Single(TestGame.All<Reflector>());
 		TestGame.Do(Line(100, 200, 20, 0, 5) + "\nframes 25");
-		DropMain drop = All<DropMain>().Single(d => d.dropState == DropMain.DropState.MovingGesture);
+		DropMain drop = TestGame.All<DropMain>().Single(d => d.dropState == DropMain.DropState.MovingGesture);
 		float x = drop.transform.position.x;
 		TestGame.Do("frames 5");
 		Assert.True(drop.transform.position.x < x && x < 400);
-		Tap(500, 200);
+		TestGame.Tap(500, 200);
 		TestGame.Do("frames 2");
-		Assert.Empty(All<Reflector>());
-		NoExceptions();
+		Assert.Empty(TestGame.All<Reflector>());
+		TestGame.NoExceptions();
 	}
 
 	// Job 8: perfect-run achievements
@@ -205,12 +190,12 @@ public class PlayTests
 			Assert.Equal(level, PerfectRunTracker.Instance.perfectLevelsCount);
 		}
 		TestGame.Do(Right + "\nframes 800");
-		Tap(512, 234);
+		TestGame.Tap(512, 234);
 		TestGame.Do("frames 30");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(3, PerfectRunTracker.Instance.perfectLevelsCount);
 		Assert.Equal(100, AchievementsDATA.achievements["perfect_3"]);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 9: last level
@@ -232,11 +217,11 @@ public class PlayTests
 		Assert.True(last.bgPlane.renderer.enabled);
 		Assert.Equal(1, last.thankyou.GetComponent<tk2dSprite>().color.a, 2);
 		TestGame.Do("frames 40");
-		Tap(512, 234);
+		TestGame.Tap(512, 234);
 		TestGame.Do("frames 30");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(0, LevelDATA.currentLevel);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	[Fact]
@@ -319,7 +304,7 @@ public class PlayTests
 		float x = drop.transform.position.x;
 		TestGame.Do("frames 5");
 		Assert.True(drop.transform.position.x > x);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	static bool ObstacleStays (int width, int height, bool wideFlag)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Xunit;
 
 // Starts the game as the start program does, with the log kept and the game's statics as on a new launch.
 public static class TestGame
@@ -39,5 +40,22 @@ public static class TestGame
 	public static T Find<T> () where T : Object
 	{
 		return (T)Object.FindObjectOfType(typeof(T));
+	}
+
+	// A tap held three frames, so it ends after the drop's one-frame wait.
+	public static void Tap (int x, int y)
+	{
+		Do("down " + x + " " + y + "\nframes 1\nup");
+	}
+
+	public static T[] All<T> () where T : Object
+	{
+		return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+	}
+
+	// The engine logs a script's exception and goes on: none may show.
+	public static void NoExceptions ()
+	{
+		Assert.DoesNotContain(log, l => l.Contains("Exception"));
 	}
 }

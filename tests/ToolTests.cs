@@ -8,25 +8,10 @@ using Xunit;
 // Jobs 7, 10-16 and 18: level select, debug tools, level descriptions, menu, circles, sound, grid, helpers.
 public class ToolTests
 {
-	static void Tap (int x, int y)
-	{
-		TestGame.Do("down " + x + " " + y + "\nframes 1\nup");
-	}
-
 	// A GUI.Button rect's point, GUI y from the top.
 	static void Gui (int x, int y)
 	{
-		Tap(x, Screen.height - y);
-	}
-
-	static T[] All<T> () where T : UnityEngine.Object
-	{
-		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-	}
-
-	static void NoExceptions ()
-	{
-		Assert.DoesNotContain(TestGame.log, l => l.Contains("Exception"));
+		TestGame.Tap(x, Screen.height - y);
 	}
 
 	// The level number that the level select shows, or null while it is hidden.
@@ -58,10 +43,10 @@ public class ToolTests
 		TestGame.Start();
 		PlayerPrefs.SetInt("level", 3);
 		TestGame.Do("load 3\nframes 110");
-		Tap(512, 28);
+		TestGame.Tap(512, 28);
 		Assert.True(TestGame.Logged("Game Center shown"));
 		Assert.Null(Number());
-		Tap(990, 30);
+		TestGame.Tap(990, 30);
 		Assert.Equal("3", Number());
 		TestGame.Do("frames 40");
 		Assert.Equal(3, Application.loadedLevel);
@@ -72,7 +57,7 @@ public class ToolTests
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(0, LevelDATA.currentLevel);
 		Assert.Equal(3, PlayerPrefs.GetInt("level"));
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	[Fact]
@@ -93,7 +78,7 @@ public class ToolTests
 		TestGame.Do("frames 50");
 		Assert.Equal(1, LevelDATA.currentLevel);
 		Assert.Equal(2, Application.loadedLevel);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 10: gesture tracker
@@ -130,7 +115,7 @@ public class ToolTests
 		Assert.True(PlayerPrefs.HasKey("gestureList1"));
 		Gui(730, 30);
 		Assert.False(PlayerPrefs.HasKey("gestureList1"));
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	[Fact]
@@ -193,7 +178,7 @@ public class ToolTests
 		Gui(490, 30);
 		Assert.False(PlayerPrefs.HasKey("level"));
 		Assert.Contains("Progress deleted!", GUI.labels);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 12: level descriptions
@@ -212,7 +197,7 @@ public class ToolTests
 			Gesture good = GestureDescription.GestureFromStrings(level.goodGesture.vectorPoints, level.goodGesture.startPos);
 			Assert.Equal(stroke.startPoint, good.startPoint);
 			Assert.Equal(stroke.gVectors, good.gVectors);
-			NoExceptions();
+			TestGame.NoExceptions();
 		});
 	}
 
@@ -228,13 +213,13 @@ public class ToolTests
 	{
 		TestGame.Start();
 		TestGame.Do("load 5\nframes 1");
-		LevelButtonMain[] buttons = All<LevelButtonMain>();
+		LevelButtonMain[] buttons = TestGame.All<LevelButtonMain>();
 		Assert.Equal(100, buttons.Length);
 		Vector3[] spots = buttons.Select(b => b.transform.localPosition).ToArray();
 		Assert.Equal(Enumerable.Range(0, 100).Select(i => new Vector3(i % 10 * 70, 1, i / 10 * 70)).OrderBy(v => v.z).ThenBy(v => v.x), spots.OrderBy(v => v.z).ThenBy(v => v.x));
 		Assert.All(buttons, b => Assert.Equal("ButtonContainer", b.transform.parent.name));
 		Assert.True(buttons.Select(b => b.renderer.material.color).Distinct().Count() > 95);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 14: circle sprites
@@ -253,7 +238,7 @@ public class ToolTests
 		Host.SetScreen(1024, 768, 326);
 		Assert.Same(textures.XXXXL, textures.GetTextureAndScale(100).circleTexture);
 		Assert.Equal(512f, textures.GetTextureAndScale(100).circleScale);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	[Fact]
@@ -279,7 +264,7 @@ public class ToolTests
 	{
 		TestGame.Start();
 		TestGame.Do("load 2\nframes 5");
-		Func<AudioSource> shot = () => All<AudioSource>().FirstOrDefault(a => a.name == "OneShotAudio" && a.clip.name.StartsWith("hit"));
+		Func<AudioSource> shot = () => TestGame.All<AudioSource>().FirstOrDefault(a => a.name == "OneShotAudio" && a.clip.name.StartsWith("hit"));
 		// Four strokes through the first collectible: their hit clips are picked from the list.
 		HashSet<string> hits = new HashSet<string>();
 		for (int i = 0; i < 4; i++) {
@@ -307,7 +292,7 @@ public class ToolTests
 		TestGame.Do("frames 40");
 		Assert.True(hit == null);
 		Assert.True(filter.lpFilter.cutoffFrequency < moving);
-		Assert.Contains(All<AudioSource>(), a => a.clip.name == "levelComplete");
+		Assert.Contains(TestGame.All<AudioSource>(), a => a.clip.name == "levelComplete");
 		Assert.False(wind.isPlaying);
 		TestGame.Do("load 8\nframes 59");
 		AudioSource delayed = GameObject.Find("DelayedClip").audio;
@@ -316,7 +301,7 @@ public class ToolTests
 		Assert.True(delayed.isPlaying);
 		TestGame.Do("frames 120");
 		Assert.Null(GameObject.Find("DelayedClip"));
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 16: gesture grid
@@ -331,14 +316,14 @@ public class ToolTests
 		Assert.Equal(Mathf.Round(raw.x / 12) * 12, size.x, 3);
 		Assert.Equal(Mathf.Round(raw.y / 12) * 12, size.y, 3);
 		SnapMatrix snap = TestGame.Find<SnapMatrix>();
-		Func<int> markers = () => All<Transform>().Count(t => t.name.StartsWith("GridMarker"));
+		Func<int> markers = () => TestGame.All<Transform>().Count(t => t.name.StartsWith("GridMarker"));
 		snap.SendMessage("ShowGrid");
 		Assert.Equal(86 * 65, markers());
 		snap.SendMessage("ShowGrid");
 		Assert.Equal(0, markers());
 		snap.SendMessage("ShowGrid");
 		Assert.Equal(86 * 65, markers());
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 
 	// Job 18: screen and camera helpers
@@ -351,7 +336,7 @@ public class ToolTests
 		TestGame.Do("frames 1\nload 8\nframes 2");
 		Assert.Equal(2, QualitySettings.antiAliasing);
 		Assert.Null(GameObject.Find("DestroyOnAwake"));
-		Assert.Single(All<SoundLIB>());
+		Assert.Single(TestGame.All<SoundLIB>());
 		Assert.Equal(new Vector3(512, 384, 0), GameObject.Find("CenteredSprite").transform.position);
 		Assert.Equal(new Vector3(200, 79, 300), GameObject.Find("WhiteTrail").transform.position);
 		Vector3 path = GameObject.Find("PathMover").transform.position;
@@ -385,7 +370,7 @@ public class ToolTests
 		Assert.True(top.enabled && bg.renderer.enabled);
 		// The touch sphere's copies stay a screen above and below it; the adapters pass on colour and scale.
 		GameObject.Find("TouchSphere").transform.localPosition = new Vector3(250, 1, 100);
-		foreach (tk2dAnimationAdapter adapter in All<tk2dAnimationAdapter>()) {
+		foreach (tk2dAnimationAdapter adapter in TestGame.All<tk2dAnimationAdapter>()) {
 			adapter.color = Color.blue;
 			adapter.scale = Vector3.one * 2;
 		}
@@ -399,12 +384,12 @@ public class ToolTests
 		TestGame.Do("load 2\nframes 2\nstroke 300 500 320 500 340 500 360 500 380 500\nframes 10");
 		Transform drop = TestGame.Find<DropMain>().transform;
 		Assert.Equal(drop.position + new Vector3(0, 0.5f, 0), drop.GetComponentsInChildren<TimedTrailRenderer>().Single().transform.position);
-		NoExceptions();
+		TestGame.NoExceptions();
 		// On a wide 640-high screen the plane widens and the sprite is made pixel perfect.
 		TestGame.Start(1136, 640);
 		TestGame.Do("load 8\nframes 1");
 		Assert.Equal(1136f / 640 * 75, GameObject.Find("BgPlane").transform.localScale.x, 3);
 		Assert.Equal(384f / 320, GameObject.Find("PixelPerfectSprite").GetComponent<tk2dSprite>().scale.x, 4);
-		NoExceptions();
+		TestGame.NoExceptions();
 	}
 }
