@@ -176,7 +176,7 @@ public static class Scenes {
 	}
 
 	static void Level (int n) {
-		GameObject cam = Common();
+		Common();
 		Bg();
 		Transform level = New("LevelConstruction").transform;
 		foreach (string item in levels[n].Split('|')) {
@@ -217,15 +217,24 @@ public static class Scenes {
 		}
 		if (n == levels.Length - 1) {
 			scripts.AddComponent<LastLevelHandler>();
-			// The thank-you screen rides with the camera: a plane, the text and the white circle.
+			// The thank-you screen sits on the last hole, which the hole's MoveTo puts at the camera's
+			// goal before Show: a plane, the text and the white circle.
+			Transform hole = level.Find("LastHole");
 			LastLevelMain last = New("LastLevel").AddComponent<LastLevelMain>();
-			last.bgPlane = Shape(New("LastBgPlane", cam.transform, 0, -90, 0), Color.white, 100).transform;
-			last.thankyou = Sprite(New("ThankYou", cam.transform, 0, -50, 100), "thankyou").transform;
-			GameObject circle = Circle(New("WhiteCircle", cam.transform, 0, -50, 0), 0, -150, 80, "Untagged");
+			last.bgPlane = OnHole(Shape(New("LastBgPlane", null, 0, 10, 0), Color.white, 100), hole);
+			last.thankyou = OnHole(Sprite(New("ThankYou", null, 0, 50, 100), "thankyou").gameObject, hole);
+			GameObject circle = Circle(New("WhiteCircle", null, 0, 50, 0), 0, -150, 80, "Untagged");
 			Sprite(circle, "CircleWhite_82");
 			circle.AddComponent<LastCircleMain>();
-			last.whiteCircle = circle.transform;
+			last.whiteCircle = OnHole(circle, hole);
 		}
+	}
+
+	// Hangs go on the hole: its position is taken as from the hole's, its world size is kept.
+	static Transform OnHole (GameObject go, Transform hole) {
+		go.transform.position += hole.position;
+		go.transform.parent = hole;
+		return go.transform;
 	}
 
 	static void Helpers () {

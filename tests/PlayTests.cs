@@ -217,6 +217,11 @@ public class PlayTests
 		Assert.True(last.bgPlane.renderer.enabled);
 		Assert.Equal(1, last.thankyou.GetComponent<tk2dSprite>().color.a, 2);
 		TestGame.Do("frames 40");
+		foreach (Transform part in new[] { last.bgPlane, last.thankyou, last.whiteCircle })
+		{
+			Assert.InRange(part.position.x - cam.position.x, -512, 512);
+			Assert.InRange(part.position.z - cam.position.z, -384, 384);
+		}
 		TestGame.Tap(512, 234);
 		TestGame.Do("frames 30");
 		Assert.Equal(1, Application.loadedLevel);
