@@ -31,10 +31,10 @@ public static class LevelDATA {
 	}
 
 	/// <summary>
-	/// Loads the level saved in PlayerPrefs "level" (0 on a first launch).
+	/// Loads the level saved in PlayerPrefs "level" (0 on a first launch), at most the last level.
 	/// </summary>
 	public static void LoadReachedLevel () {
-		currentLevel = PlayerPrefs.GetInt("level", 0);
+		currentLevel = Mathf.Min(PlayerPrefs.GetInt("level", 0), lastLevel);
 		Application.LoadLevel(currentLevel + 1);
 	}
 

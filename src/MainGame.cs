@@ -21,6 +21,7 @@ public class MainGame : MonoBehaviour
 	public PortalManager portalManager;
 	// Only the last level has a LastLevelHandler beside this script.
 	public LastLevelHandler lastLevelHandler;
+	private LevelSelectMain levelSelect;
 
 	private bool toucedGameItem;
 
@@ -45,6 +46,7 @@ public class MainGame : MonoBehaviour
 		detonatorManager = gameObject.GetComponent<DetonatorManager>();
 		portalManager = gameObject.GetComponent<PortalManager>();
 		lastLevelHandler = gameObject.GetComponent<LastLevelHandler>();
+		levelSelect = (LevelSelectMain)FindObjectOfType(typeof(LevelSelectMain));
 
 		TKTapRecognizer tapRecognizer = new TKTapRecognizer();
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
@@ -88,8 +90,8 @@ public class MainGame : MonoBehaviour
 	private void GestureStartHandler(TKTouch touch)
 	{
 		// A new stroke starts only when idle, when every earlier drop has had its touch end
-		// counted, and when the touch did not land on a game item.
-		if (gameState == GameState.WaitForInput && touchCount == dropCount && !toucedGameItem)
+		// counted, when the touch did not land on a game item and no level-select arrow is held.
+		if (gameState == GameState.WaitForInput && touchCount == dropCount && !toucedGameItem && !levelSelect.hasUserInteraction())
 		{
 			StartCoroutine(StartReceivingGesture(touch));
 

@@ -1,6 +1,7 @@
 // Stand-in for the UIToolkit GUI library: buttons as blank placeholder images of a fixed size,
-// placed in screen pixels, with touch events from the Input stand-in's mouse each frame and alpha
-// tweens eased by Easing. The buttons belong to the toolkit's scene object and go with its scene.
+// placed in screen pixels, with touch events from the Input stand-in's mouse each frame (before
+// the scripts' Update) and alpha tweens eased by Easing. The buttons belong to the toolkit's scene
+// object and go with its scene.
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -63,7 +64,7 @@ public class UIButton
 
 	static UIButton ()
 	{
-		Host.onUpdate += frame => { if (toolkit == null) buttons.Clear(); foreach (UIButton button in buttons.ToArray()) button.Step(); };
+		Host.onInput += () => { if (toolkit == null) buttons.Clear(); foreach (UIButton button in buttons.ToArray()) button.Step(); };
 		Host.onReset += () => buttons.Clear();
 	}
 

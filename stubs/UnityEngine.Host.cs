@@ -12,6 +12,8 @@ public static class Host {
 	public static string prefsFile;
 	public static Action<string> log = Console.WriteLine;
 	public static Action<int> onUpdate;
+	// The device's input reaches the GUI before the scripts' Update.
+	public static Action onInput;
 	public static Action onReset;
 	public static int frameCount;
 	public static bool quitRequested;
@@ -110,6 +112,7 @@ public static class Host {
 		CallAll("FixedUpdate");
 		Physics.Simulate(Time.fixedDeltaTime);
 		Resume(true);
+		if (onInput != null) Guard(onInput);
 		CallAll("Update");
 		Resume(false);
 		RunInvokes();

@@ -230,6 +230,16 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void HeldLevelSelectArrowIsNoStroke ()
+	{
+		TestGame.Start();
+		PlayerPrefs.SetInt("level", 2);
+		TestGame.Do("load 2\nframes 110\n" + Line(612, 150, 0, 20, 8) + "\nframes 100\ndown 990 30\nframes 60");
+		Assert.Null(TestGame.Find<DropMain>());
+		Assert.Equal(1, TestGame.All<CollectibleMain>().Count(c => c.isCollected()));
+	}
+
+	[Fact]
 	public void LevelCompletesWithEveryCollectibleAndDetonator ()
 	{
 		LevelManager.isZeroLvl = true;
@@ -266,6 +276,11 @@ public class PlayTests
 		LevelDATA.currentLevel = 3;
 		Assert.True(LevelDATA.isLevelPossible(0));
 		Assert.False(LevelDATA.isLevelPossible(1));
+		// More levels saved than there are: the last level loads.
+		PlayerPrefs.SetInt("level", 58);
+		LevelDATA.LoadReachedLevel();
+		TestGame.Do("frames 1");
+		Assert.Equal(4, Application.loadedLevel);
 	}
 
 	[Fact]
