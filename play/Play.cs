@@ -18,7 +18,7 @@ public static class Play {
 	}
 
 	// One command: frames N | down X Y | move X Y | up | stroke X1 Y1 X2 Y2 ... | key NAME |
-	// touches N | load SCENE | state. down, move, up, key and touches each run one frame.
+	// touches N | load SCENE | state | show NAME. down, move, up, key and touches each run one frame.
 	public static void Command (string line) {
 		string[] a = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (a.Length == 0 || a[0].StartsWith("#"))
@@ -46,11 +46,16 @@ public static class Play {
 			case "load":
 				// A level scene loads as if play had reached it.
 				int scene = int.TryParse(a[1], out int index) ? index : Scenes.names.IndexOf(a[1]);
+				if (scene < 0 || scene >= Scenes.names.Count) {
+					Host.log("no scene " + a[1]);
+					break;
+				}
 				if (scene >= 1 && scene <= Scenes.levels.Length + 1)
 					LevelDATA.currentLevel = scene - 1;
 				Host.LoadScene(scene);
 				break;
 			case "state": Host.log(State()); break;
+			case "show": Host.log(Show(string.Join(" ", a.Skip(1)))); break;
 			default: Host.log("unknown command: " + a[0]); break;
 		}
 	}
@@ -74,6 +79,36 @@ public static class Play {
 			s.Add("drop " + drop.dropState + " at " + (int)drop.transform.position.x + " " + (int)drop.transform.position.z);
 		if (GUI.labels.Count > 0)
 			s.Add("gui " + string.Join(" | ", GUI.labels));
+		return string.Join("\n", s);
+	}
+
+	// Each active object of that name: where it is, its size, and what a player sees or hears of it.
+	public static string Show (string name) {
+		List<string> s = new List<string>();
+		foreach (GameObject go in Find<GameObject>().Where(g => g.name == name)) {
+			List<string> l = new List<string> { name + " at " + go.transform.position + " scale " + go.transform.lossyScale };
+			if (go.renderer != null && go.renderer.sharedMaterial != null)
+				l.Add("colour " + go.renderer.sharedMaterial.color);
+			tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
+			if (sprite != null)
+				l.Add("sprite " + (sprite.CurrentSprite == null ? "none" : sprite.CurrentSprite.name) + " " + sprite.color);
+			GUIText text = go.GetComponent<GUIText>();
+			if (text != null)
+				l.Add("text \"" + text.text + "\"");
+			tk2dTextMesh textMesh = go.GetComponent<tk2dTextMesh>();
+			if (textMesh != null)
+				l.Add("text mesh " + textMesh.color);
+			LineRenderer line = go.GetComponent<LineRenderer>();
+			if (line != null)
+				l.Add("line" + string.Concat(line.positions.Select(p => " " + (int)p.x + " " + (int)p.z)));
+			foreach (AudioSource audio in go.GetComponents<AudioSource>().Where(a => a.isPlaying && a.clip != null))
+				l.Add("playing " + audio.clip.name);
+			AudioLowPassFilter filter = go.GetComponent<AudioLowPassFilter>();
+			if (filter != null)
+				l.Add("cutoff " + filter.cutoffFrequency);
+			s.Add(string.Join(", ", l));
+		}
+		s.Add(s.Count + " shown");
 		return string.Join("\n", s);
 	}
 

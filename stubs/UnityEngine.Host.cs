@@ -61,7 +61,8 @@ public static class Host {
 		PlayerPrefs.Forget();
 		Physics.Reset();
 		GUI.labels.Clear();
-		Random.Seed(0);
+		// Seeded anew on each start, as the engine's is.
+		Random.Seed(Environment.TickCount);
 		if (onReset != null) onReset();
 	}
 

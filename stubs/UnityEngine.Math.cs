@@ -203,6 +203,7 @@ public struct Color {
 
 	public override bool Equals (object o) { return o is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a); }
 	public override int GetHashCode () { return HashCode.Combine(r, g, b, a); }
+	public override string ToString () { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 }
 
 public struct Rect {

@@ -181,6 +181,7 @@ public class AudioSource : Behaviour {
 
 	public bool isPlaying { get { return playing && (loop || clip == null || Host.now - startedAt < clip.length); } }
 	public void Play () {
+		if (clip != null && Host.log != null) Host.log("sound " + clip.name);
 		playing = true;
 		startedAt = Host.now;
 	}
