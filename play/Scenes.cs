@@ -230,7 +230,7 @@ public static class Scenes {
 		}
 	}
 
-	// Hangs go on the hole: its position is taken as from the hole's, its world size is kept.
+	// Hangs go on the hole, its present position an offset from the hole's, its world size kept.
 	static Transform OnHole (GameObject go, Transform hole) {
 		go.transform.position += hole.position;
 		go.transform.parent = hole;
