@@ -91,7 +91,7 @@ public static class Play {
 				l.Add("colour " + go.renderer.sharedMaterial.color);
 			tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
 			if (sprite != null)
-				l.Add("sprite " + (sprite.CurrentSprite == null ? "none" : sprite.CurrentSprite.name) + " " + sprite.color);
+				l.Add("sprite " + (sprite.CurrentSprite == null ? "none" : sprite.CurrentSprite.name) + string.Format(" scale ({0:F3}, {1:F3}, {2:F3}) ", sprite.scale.x, sprite.scale.y, sprite.scale.z) + sprite.color);
 			GUIText text = go.GetComponent<GUIText>();
 			if (text != null)
 				l.Add("text \"" + text.text + "\"");
@@ -106,6 +106,8 @@ public static class Play {
 			AudioLowPassFilter filter = go.GetComponent<AudioLowPassFilter>();
 			if (filter != null)
 				l.Add("cutoff " + filter.cutoffFrequency);
+			if (go.renderer != null && !go.renderer.enabled)
+				l.Add("hidden");
 			s.Add(string.Join(", ", l));
 		}
 		s.Add(s.Count + " shown");
