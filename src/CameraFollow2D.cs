@@ -16,6 +16,7 @@ public class CameraFollow2D : MonoBehaviour
 		// The camera is offset ahead along the stroke direction by 1.5 screen heights, in world
 		// units.
 		lookAhead = gestureDirection.normalized * ( Screen.height * 1.5f );
+		StopCoroutine("Follow");
 		StartCoroutine("Follow");
 	}
 	

@@ -81,6 +81,7 @@ public class DetonatorMain : MonoBehaviour {
   		int diameter = (int)bg.localScale.x;
   		GameObject myCircle = new GameObject("detonatorFrontCircle");
         myCircle.transform.parent = transform.parent; 
+		Destroy(myCircle);
 
 		myCircle = SingletonMB<CircleFACTORY>.Instance.GetCircle(diameter,myColor,"frontCircle",CircleFACTORY.CircleType.PLAIN_WHITE);
   		myCircle.transform.parent = transform.parent;

@@ -46,6 +46,7 @@ public class FrontPlaneMain : MonoBehaviour {
 		
 		isShowing = true;
 		
+		Go.killAllTweensWithTarget( gameObject.renderer.material);
 		gameObject.renderer.enabled = true;
 		
 		
@@ -56,7 +57,7 @@ public class FrontPlaneMain : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Unlike Show, ignores isShowing and cancels any running Hide tween first, so a pending
+	/// Unlike Show, ignores isShowing; like it, cancels any running Hide tween first, so a pending
 	/// fade-out cannot disable the renderer afterwards.
 	/// </summary>
 	public void ForceShow(float _time = 0.25f, float _delay = 0)

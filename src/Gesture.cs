@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class Gesture
 {
-	// The recognizer keeps a point only 40 pixels from the last one it kept, so this allows a
-	// stroke of some 40000 pixels.
+	// The recognizer keeps a point only 40 pixels from the last one it kept, so this holds a
+	// stroke of some 40000 pixels before its array grows.
 	const int MAX_SHAPE_POINTS = 1000;
 
 	public Vector3 startPoint;

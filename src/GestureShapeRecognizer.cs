@@ -51,10 +51,12 @@ public class GestureShapeRecognizer {
 	public void SetPoint(Vector2 _point){
 		
 		// A point is kept only if it is more than MIN_POINT_DISTANCE from the last kept point,
-		// which filters jitter. The array is never grown, so more kept points than maxPointsCount
-		// overflow it.
+		// which filters jitter. The array doubles when more points are kept than maxPointsCount.
 		if(positionsCount == 0 || (_point - gPositions[positionsCount-1]).sqrMagnitude > minDistanceSquared ){
 			
+			if(positionsCount == gPositions.Length){
+				System.Array.Resize(ref gPositions, positionsCount * 2);
+			}
 			gPositions[positionsCount] = _point;
 			// An angle needs three points, so the first turn is measured when the third point
 			// arrives.

@@ -82,10 +82,12 @@ public class GestureTrackerGUI : MonoBehaviour {
 			isVisible = false;
 		}
 			
-		// The counter never resets, so any three presses across the session clear all PlayerPrefs.
+		// The counter resets only after a wipe, so any three presses across the session clear all
+		// PlayerPrefs.
 		if(GUI.Button(new Rect(buttonSize.x*5+60,10,  buttonSize.x, buttonSize.y), "DeleteAll (press 3x)")){
 			deleteAllPressCounter++;
 			if(deleteAllPressCounter >= 3){
+				deleteAllPressCounter = 0;
 				PlayerPrefs.DeleteAll();
 			}
 		}

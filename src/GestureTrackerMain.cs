@@ -139,7 +139,7 @@ public class GestureTrackerMain : MonoBehaviour {
 		if(gListAll != null){
 			return gListAll;
 		}
-		LoadAllGestures(true);
+		LoadAllGestures(false);
 		return gListAll;
 	}
 	

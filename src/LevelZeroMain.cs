@@ -11,6 +11,7 @@ public class LevelZeroMain : MonoBehaviour
 	public Gesture goodGesture;
 
 	private DrawGestureRecognizer gestureRecognizer;
+	private TKTapRecognizer tapRecognizer;
 
 	private GameState gameState;
 
@@ -76,7 +77,7 @@ public class LevelZeroMain : MonoBehaviour
 
 		portalManager = gameObject.GetComponent<PortalManager>();
 
-		TKTapRecognizer tapRecognizer = new TKTapRecognizer();
+		tapRecognizer = new TKTapRecognizer();
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 			tapRecognizer.numberOfTouchesRequired = 1;
 		tapRecognizer.gestureRecognizedEvent += (r)=> 
@@ -90,6 +91,13 @@ public class LevelZeroMain : MonoBehaviour
 		gestureRecognizer.endedEvent +=GestureEndHandler;
 		
 		TouchKit.addGestureRecognizer(gestureRecognizer);
+	}
+
+	void OnDestroy()
+	{
+		// The touch system is shared, so its recognizers leave with this script.
+		TouchKit.removeGestureRecognizer(tapRecognizer);
+		TouchKit.removeGestureRecognizer(gestureRecognizer);
 	}
 	
 	private void SetUpBg()
@@ -118,6 +126,10 @@ public class LevelZeroMain : MonoBehaviour
 		Vector3 _firstPoint = new Vector3(_touch.position.x, _touch.position.y, 0);
 
 		yield return null;
+
+		// A touch that ended during the wait spawns no drop, so the two counts stay in step.
+		if (_touch.phase == TouchPhase.Ended)
+			yield break;
 		
 		Ray ray = Camera.main.ScreenPointToRay(_firstPoint);
 		RaycastHit hit;

@@ -7,6 +7,7 @@ public class MainGame : MonoBehaviour
 	public static bool DEBUGGING = true;
 
 	private DrawGestureRecognizer gestureRecognizer;
+	private TKTapRecognizer tapRecognizer;
 
 	private GameState gameState;
 
@@ -48,7 +49,7 @@ public class MainGame : MonoBehaviour
 		lastLevelHandler = gameObject.GetComponent<LastLevelHandler>();
 		levelSelect = (LevelSelectMain)FindObjectOfType(typeof(LevelSelectMain));
 
-		TKTapRecognizer tapRecognizer = new TKTapRecognizer();
+		tapRecognizer = new TKTapRecognizer();
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 			tapRecognizer.numberOfTouchesRequired = 1;
 		tapRecognizer.gestureRecognizedEvent += (r)=> 
@@ -62,6 +63,13 @@ public class MainGame : MonoBehaviour
 		gestureRecognizer.endedEvent +=GestureEndHandler;
 		
 		TouchKit.addGestureRecognizer(gestureRecognizer);
+	}
+
+	void OnDestroy()
+	{
+		// The touch system is shared, so its recognizers leave with this script.
+		TouchKit.removeGestureRecognizer(tapRecognizer);
+		TouchKit.removeGestureRecognizer(gestureRecognizer);
 	}
 
 	void Update()

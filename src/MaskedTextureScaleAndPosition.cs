@@ -106,6 +106,7 @@ public class MaskedTextureScaleAndPosition : MonoBehaviour
 	public void PositionAndScaleMask( float _scale)
 	{	
 		SetMaskPosition(Input.mousePosition);
+		StopAllCoroutines();
 		StartCoroutine(ScaleMask(_scale, 0.75f));
 	}
 }

@@ -86,8 +86,10 @@ public class ShowNextLevelNumberMain : MonoBehaviour {
 			            ;
 		}
 		showing = true;
-		// Both timers are scheduled on every call, so repeated calls stack extra fades and hides.
+		// Both timers are scheduled on every call, so repeated calls stack extra fades; a pending
+		// Hide is moved to 1.2 s after the latest call.
 		Invoke ("ChangeNumber", 0.05f);
+		CancelInvoke("Hide");
 		Invoke("Hide", 1.2f);
 		gameObject.SetActive(true);
 	}

@@ -90,7 +90,7 @@ void Update ()
 		
 		var nSize = new Vector2();
 		var dSize = new Vector2();
-		if (newSize.y > GRID_WIDTH * 1.5f && newSize.x > GRID_WIDTH * 1.5f)
+		if (newSize.y > GRID_HEIGHT * 1.5f && newSize.x > GRID_WIDTH * 1.5f)
 		{
 			
 			// A zero-size axis has nothing to scale and is left unchanged.

@@ -282,6 +282,7 @@ public class MonoBehaviour : Behaviour {
 		Host.invokes.Add(new Host.Invocation { owner = this, name = methodName, at = Host.now + time });
 	}
 	public void CancelInvoke () { Host.invokes.RemoveAll(i => i.owner == this); }
+	public void CancelInvoke (string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.name == methodName); }
 }
 
 public class Transform : Component, IEnumerable {

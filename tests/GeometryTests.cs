@@ -49,6 +49,11 @@ public class GeometryTests
 	{
 		Assert.Equal(GestureShapeRecognizer.GestureShape.PORTAL, Shape(Circle(400, 400)));
 		Assert.Equal(GestureShapeRecognizer.GestureShape.REFLECTOR, Shape(Square(100, 100)));
+		// More kept points than the recognizer was made for.
+		GestureShapeRecognizer line = new GestureShapeRecognizer(2);
+		for (int x = 0; x <= 100; x += 50)
+			line.SetPoint(new Vector2(x, 0));
+		Assert.Equal(3, line.Get2DPolygon().Length);
 		Assert.Equal(6, new Triangulator(new[] { Vector2.zero, new Vector2(200, 0), new Vector2(200, 200), new Vector2(0, 200) }).Triangulate().Length);
 		Assert.Equal(new Vector3(1, 0.5f, 0), new QuadBez(Vector3.zero, new Vector3(2, 0, 0), new Vector3(1, 1, 0)).Interp(0.5f));
 		Assert.Equal(new Vector3(2, 0, 0), new CRSpline(Vector3.zero, new Vector3(1, 0, 0), new Vector3(2, 0, 0), new Vector3(3, 0, 0)).Interp(1f));
