@@ -43,7 +43,8 @@ public class GestureAudioFilter : MonoBehaviour
             velMagSq = gameObject.rigidbody.velocity.sqrMagnitude;
         }
 
-        // Zero is left unmapped so a still object gives 0, not the 0.1 floor.
+        // Zero, and the halving value after completion, are left unmapped so a still object gives
+        // 0, not the 0.1 floor.
         if (velMagSq != 0f && !LevelManager.IsCompleted()) {
             // Squared speed 0–250000 (speed 0–500) maps to 0.1–0.31; for example, 250000 gives
             // 0.31, so cutoff 930 and resonance 4.34.
